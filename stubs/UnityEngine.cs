@@ -20,7 +20,7 @@ namespace UnityEngine
 		// The object leaves the scene at the end of the step.
 		public static void Destroy(GameObject obj) => Engine.doomed.Add(obj);
 
-		// Clones the object with its components, their fields copied, as "<name>(Clone)".
+		// Clones the object and its components, fields copied, as "<name>(Clone)".
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			GameObject clone = new GameObject(original.name + "(Clone)") { tag = original.tag };
@@ -103,7 +103,7 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.scene.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
 	}
 
-	// A child keeps its place and turn relative to its parent, so it moves with it.
+	// A child moves and turns with its parent.
 	public class Transform : Component
 	{
 		private Transform parentTransform;
@@ -262,7 +262,7 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; private set; }
 
-		// Clears the scene; the caller then builds the level's objects, as its scene would hold them.
+		// Clears the scene; the caller builds the level's objects.
 		public static void LoadLevel(int index)
 		{
 			Engine.scene.Clear();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -6,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh scene, most through the example's Race, and runs it by frames.
+// Each test starts from a fresh scene and runs it by frames.
 public class GameTests
 {
 	private Race race;
@@ -176,14 +177,20 @@ public class GameTests
 	public void SpawnersPutPickupsAndCarsAheadWithinTheLanesOnlyWhileTheRaceIsOn()
 	{
 		StartRace();
-		Run(6f);
-		GameObject[] spawned = Engine.scene.Where(o => o.tag == "money" || o.tag == "enemy").ToArray();
+		Func<GameObject, bool> spawn = o => o.tag == "money" || o.tag == "enemy";
+		HashSet<GameObject> spawned = new HashSet<GameObject>();
+		for (int frame = 0; frame < 300; frame++, Run(0.02f))
+		{
+			spawned.UnionWith(Engine.scene.Where(spawn));
+		}
 		Assert.Equal(2, spawned.Select(o => o.tag).Distinct().Count());
 		Assert.All(spawned, o => Assert.Equal(150f, o.transform.position.x));
 		Assert.All(spawned, o => Assert.InRange(o.transform.position.z, -8f, 9f));
 		race.menu.State = NGameMenu.NGameMenuState.Pause;
+		Run(0.02f);
+		int left = Engine.scene.Count(spawn);
 		Run(6f);
-		Assert.Equal(spawned.Length, Engine.scene.Count(o => o.tag == "money" || o.tag == "enemy"));
+		Assert.Equal(left, Engine.scene.Count(spawn));
 	}
 
 	[Fact]
