@@ -65,6 +65,7 @@ public class MouseOrbit : MonoBehaviour
 				Touch touch = Input.GetTouch(0);
 				Touch touch2 = Input.GetTouch(1);
 				this.curDist = Vector2.Distance(touch.position, touch2.position);
+				this.lastDist = Vector2.Distance(touch.position - touch.deltaPosition, touch2.position - touch2.deltaPosition);
 				// Whether the fingers spread since the last frame sets the zoom direction. The
 				// size of their delta difference sets the amount. Pinch changes are clamped only
 				// on the next frame.

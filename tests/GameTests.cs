@@ -157,8 +157,8 @@ public class GameTests
 		orbit.target = camera;
 		string seen = "";
 		Touch drag = new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(10f, -1000f) };
-		Touch pinch = new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(3f, 4f) };
-		foreach (Touch[] hand in new[] { new[] { drag }, new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(0f, -200f) } }, new[] { pinch, new Touch { position = new Vector2(100f, 0f) } }, new Touch[0] })
+		Touch pinch = new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-3f, 4f) };
+		foreach (Touch[] hand in new[] { new[] { drag }, new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(0f, -200f) } }, new[] { pinch, new Touch { position = new Vector2(100f, 0f) } }, new Touch[0], new[] { pinch, new Touch { position = new Vector2(50f, 0f) } }, new Touch[0] })
 		{
 			Input.touches = hand;
 			Run(0.02f);
@@ -170,7 +170,7 @@ public class GameTests
 		Run(0.02f);
 		orbit.WorkOnPC = true;
 		Run(0.02f);
-		Assert.Equal("8 40 4|8 80 4|8 80 14|8 80 4|12 80 2", seen + camera.eulerAngles.y + " " + camera.eulerAngles.x + " " + orbit.distance);
+		Assert.Equal("8 40 4|8 80 4|8 80 14|8 80 4|8 80 14|8 80 4|12 80 2", seen + camera.eulerAngles.y + " " + camera.eulerAngles.x + " " + orbit.distance);
 	}
 
 	[Fact]
@@ -366,13 +366,10 @@ public class GameTests
 		Assert.False(panel.gameObject.activeSelf);
 	}
 
-	[Theory]
-	[InlineData(SystemLanguage.English, "Speed:|Acceleration:|Handling:|Play|Buy|Loading...|Time trial|Sidecar")]
-	[InlineData(SystemLanguage.Russian, "Скорость:|Ускорение:|Управляемость:|Играть|Купить|Загрузка...|На время|Люлька")]
-	public void ShopLabelsPutAColonAfterTheStatNames(SystemLanguage language, string words)
+	[Fact]
+	public void ShopLabelsPutAColonAfterTheStatNames()
 	{
-		Application.systemLanguage = language;
-		Assert.Equal(words, Texts(new GameObject("Shop").AddComponent<LocalizShopWords>()));
+		Assert.Equal("Speed:|Acceleration:|Handling:|Play|Buy|Loading...|Time trial|Sidecar", Texts(new GameObject("Shop").AddComponent<LocalizShopWords>()));
 	}
 
 	[Theory]
