@@ -85,13 +85,13 @@ public class MouseOrbit : MonoBehaviour
 				this.y -= Input.GetAxis("Mouse Y") * this.ySpeed * 0.02f;
 			}
 			// Only pitch is limited; yaw can turn freely.
-			this.y = MouseOrbit.ClampAngle(this.y, (float)this.yMinLimit, (float)this.yMaxLimit);
+			this.y = MouseOrbit.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 			Quaternion rotation = Quaternion.Euler(this.y, this.x, 0f);
 			Vector3 vector = new Vector3(0f, 0f, -this.distance);
 			Vector3 position = rotation * vector + this.target.position;
 			// Position eases toward the orbit point at cameraSpeed per second, while rotation
 			// snaps at once.
-			base.transform.position = Vector3.Lerp(base.transform.position, position, (float)this.cameraSpeed * Time.deltaTime);
+			base.transform.position = Vector3.Lerp(base.transform.position, position, this.cameraSpeed * Time.deltaTime);
 			base.transform.rotation = rotation;
 		}
 	}

@@ -47,7 +47,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(true);
 				}
 			}
-			if ((double)this.timer > 0.5 && (double)this.timer < 1.0)
+			if (this.timer > 0.5 && this.timer < 1.0)
 			{
 				if (this.migL)
 				{
@@ -58,7 +58,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(false);
 				}
 			}
-			if ((double)this.timer > 1.0 && (double)this.timer < 1.5)
+			if (this.timer > 1.0 && this.timer < 1.5)
 			{
 				if (this.migL)
 				{
@@ -69,7 +69,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(true);
 				}
 			}
-			if ((double)this.timer > 1.5 && (double)this.timer < 2.0)
+			if (this.timer > 1.5 && this.timer < 2.0)
 			{
 				if (this.migL)
 				{
@@ -80,7 +80,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(false);
 				}
 			}
-			if ((double)this.timer > 2.0 && (double)this.timer < 2.5)
+			if (this.timer > 2.0 && this.timer < 2.5)
 			{
 				if (this.migL)
 				{
@@ -92,7 +92,7 @@ public class PovorotControl : MonoBehaviour
 				}
 			}
 			// Past 2.5 s the lamps are switched off on every frame.
-			if ((double)this.timer > 2.5)
+			if (this.timer > 2.5)
 			{
 				if (this.migL)
 				{

@@ -69,11 +69,11 @@ public class TimeControl : MonoBehaviour
 	private void Update()
 	{
 		this.RaundTime -= Time.deltaTime;
-		this.ts = TimeSpan.FromSeconds((double)this.RaundTime);
+		this.ts = TimeSpan.FromSeconds(this.RaundTime);
 		// For example, 125.4 s shows 02:05. Hours are not shown, which is enough for rounds of at
 		// most 300 s.
 		this.labTime.text = string.Format("{0:00}:{1:00}", this.ts.Minutes, this.ts.Seconds);
-		this.curDistance = (float)OneTupGUI.Instance.scores;
+		this.curDistance = OneTupGUI.Instance.scores;
 		// The ratio can go past 1 once the target is beaten.
 		this.progresBar.value = this.curDistance / this.NeedDistance;
 		// endRaund allows only one outcome. The time-out is checked first, so if both happen in
