@@ -87,8 +87,7 @@ public class MouseOrbit : MonoBehaviour
 			// Only pitch is limited; yaw can turn freely.
 			this.y = MouseOrbit.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 			Quaternion rotation = Quaternion.Euler(this.y, this.x, 0f);
-			Vector3 vector = new Vector3(0f, 0f, -this.distance);
-			Vector3 position = rotation * vector + this.target.position;
+			Vector3 position = rotation * new Vector3(0f, 0f, -this.distance) + this.target.position;
 			// Position eases toward the orbit point at cameraSpeed per second, while rotation
 			// snaps at once.
 			base.transform.position = Vector3.Lerp(base.transform.position, position, this.cameraSpeed * Time.deltaTime);

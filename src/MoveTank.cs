@@ -127,8 +127,7 @@ public class MoveTank : MonoBehaviour
 				OneTupGUI.Instance.PlusMoney(5000);
 				break;
 			default:
-				int amount = UnityEngine.Random.Range(50, 1000);
-				OneTupGUI.Instance.PlusMoney(amount);
+				OneTupGUI.Instance.PlusMoney(UnityEngine.Random.Range(50, 1000));
 				break;
 			}
 			SoundPlayer.Instance.Play(this.audioGetMoney.name);
