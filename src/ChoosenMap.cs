@@ -12,9 +12,9 @@ public class ChoosenMap : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Set every frame so a language change shows at once.
-		name1.text=Localizator.Instanse.vivod["map1"];
-		name2.text=Localizator.Instanse.vivod["map2"];
-		name3.text=Localizator.Instanse.vivod["map3"];
+		name1.text=Localizator.Instance.vivod["map1"];
+		name2.text=Localizator.Instance.vivod["map2"];
+		name3.text=Localizator.Instance.vivod["map3"];
 	}
 	
 	public void Button_Close_Click()

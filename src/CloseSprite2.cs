@@ -10,8 +10,8 @@ public class CloseSprite2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		lab_Day.text=Localizator.Instanse.vivod["day"];
-		lab_Night.text=Localizator.Instanse.vivod["night"];
+		lab_Day.text=Localizator.Instance.vivod["day"];
+		lab_Night.text=Localizator.Instance.vivod["night"];
 	}
 	
 	public void Button_Close_Click()

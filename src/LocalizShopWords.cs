@@ -14,13 +14,13 @@ public class LocalizShopWords : MonoBehaviour {
 		/// </summary>
 		void Update () {
 		// Stat names get a trailing colon; button and status labels don't.
-		lab_Speed.text = Localizator.Instanse.vivod["Speed"]+":";
-		lab_Accel.text = Localizator.Instanse.vivod["Acceleration"]+":";
-		lab_Control.text = Localizator.Instanse.vivod["Controlability"]+":";
-		lab_Play.text = Localizator.Instanse.vivod["Play"];
-		lab_Buy.text = Localizator.Instanse.vivod["Buy"];
-		lab_Loading.text = Localizator.Instanse.vivod["loading"];
-		lab_Lulka.text = Localizator.Instanse.vivod["lulka"];
-		labPlayOnTime.text=Localizator.Instanse.vivod["PlayTime"];
+		lab_Speed.text = Localizator.Instance.vivod["Speed"]+":";
+		lab_Accel.text = Localizator.Instance.vivod["Acceleration"]+":";
+		lab_Control.text = Localizator.Instance.vivod["Controlability"]+":";
+		lab_Play.text = Localizator.Instance.vivod["Play"];
+		lab_Buy.text = Localizator.Instance.vivod["Buy"];
+		lab_Loading.text = Localizator.Instance.vivod["loading"];
+		lab_Lulka.text = Localizator.Instance.vivod["lulka"];
+		labPlayOnTime.text=Localizator.Instance.vivod["PlayTime"];
 	}
 }

@@ -21,7 +21,7 @@ public class Localizator
 		{ "PlayTime", "На время", "Time trial" }
 	};
 
-	public static readonly Localizator Instanse = new Localizator();
+	public static readonly Localizator Instance = new Localizator();
 
 	private readonly Dictionary<string, string> russian = new Dictionary<string, string>();
 
