@@ -8,9 +8,9 @@ public class MoveLR : MonoBehaviour
 
 	public bool isVillage;
 
-	private float kk1;
+	private float minZ;
 
-	private float kk2;
+	private float maxZ;
 
 	private void Start()
 	{
@@ -20,13 +20,13 @@ public class MoveLR : MonoBehaviour
 		// SpawnMoneys z ranges.
 		if (this.isVillage)
 		{
-			this.kk1 = -4.5f;
-			this.kk2 = 4.5f;
+			this.minZ = -4.5f;
+			this.maxZ = 4.5f;
 		}
 		else
 		{
-			this.kk1 = -8f;
-			this.kk2 = 9f;
+			this.minZ = -8f;
+			this.maxZ = 9f;
 		}
 	}
 
@@ -34,11 +34,11 @@ public class MoveLR : MonoBehaviour
 	{
 		// Tilt inside ±0.1 is a dead zone. Left tilt moves +z and right tilt moves -z, at 5
 		// units/s.
-		if (base.transform.position.z <= this.kk2 && Input.acceleration.x <= -0.1f)
+		if (base.transform.position.z <= this.maxZ && Input.acceleration.x <= -0.1f)
 		{
 			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position + new Vector3(0f, 0f, 1f), 5f * Time.deltaTime);
 		}
-		if (base.transform.position.z >= this.kk1 && Input.acceleration.x >= 0.1f)
+		if (base.transform.position.z >= this.minZ && Input.acceleration.x >= 0.1f)
 		{
 			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position - new Vector3(0f, 0f, 1f), 5f * Time.deltaTime);
 		}

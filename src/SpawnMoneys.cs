@@ -28,10 +28,10 @@ public class SpawnMoneys : MonoBehaviour
 				{
 					this.posZ = UnityEngine.Random.Range(-8f, 9f);
 				}
-				int num = UnityEngine.Random.Range(0, this.moneyPrefabs.Length);
+				int index = UnityEngine.Random.Range(0, this.moneyPrefabs.Length);
 				// Each pickup appears 150 units ahead on x, at a fixed road height, within the
 				// lane limits MoveLR enforces.
-				UnityEngine.Object.Instantiate(this.moneyPrefabs[num], new Vector3(this.Player.transform.position.x + 150f, -9.840196f, this.posZ), this.moneyPrefabs[num].transform.rotation);
+				UnityEngine.Object.Instantiate(this.moneyPrefabs[index], new Vector3(this.Player.transform.position.x + 150f, -9.840196f, this.posZ), this.moneyPrefabs[index].transform.rotation);
 				// The first pickup comes after 1.5 s; later ones come every 1 to 1.5 s.
 				this.timer = UnityEngine.Random.Range(1f, 1.5f);
 			}

@@ -11,9 +11,9 @@ public class TimeControl : MonoBehaviour
 
 	private TimeSpan ts;
 
-	private int typeRaund;
+	private int typeRound;
 
-	private float RaundTime = 180f;
+	private float RoundTime = 180f;
 
 	private float NeedDistance;
 
@@ -29,27 +29,27 @@ public class TimeControl : MonoBehaviour
 
 	private SystemLanguage lang;
 
-	private bool endRaund;
+	private bool endRound;
 
 	private void Start()
 	{
 		// The int range excludes 3, giving types 0–2: 60 s/2700, 180 s/8500 or 300 s/14000.
-		this.typeRaund = UnityEngine.Random.Range(0, 3);
-		if (this.typeRaund == 0)
+		this.typeRound = UnityEngine.Random.Range(0, 3);
+		if (this.typeRound == 0)
 		{
-			this.RaundTime = 60f;
+			this.RoundTime = 60f;
 			this.NeedDistance = 2700f;
 			this.winPrize = 10000;
 		}
-		if (this.typeRaund == 1)
+		if (this.typeRound == 1)
 		{
-			this.RaundTime = 180f;
+			this.RoundTime = 180f;
 			this.NeedDistance = 8500f;
 			this.winPrize = 20000;
 		}
-		if (this.typeRaund == 2)
+		if (this.typeRound == 2)
 		{
-			this.RaundTime = 300f;
+			this.RoundTime = 300f;
 			this.NeedDistance = 14000f;
 			this.winPrize = 30000;
 		}
@@ -68,25 +68,25 @@ public class TimeControl : MonoBehaviour
 
 	private void Update()
 	{
-		this.RaundTime -= Time.deltaTime;
-		this.ts = TimeSpan.FromSeconds(this.RaundTime);
+		this.RoundTime -= Time.deltaTime;
+		this.ts = TimeSpan.FromSeconds(this.RoundTime);
 		// For example, 125.4 s shows 02:05. Hours are not shown, which is enough for rounds of at
 		// most 300 s.
 		this.labTime.text = string.Format("{0:00}:{1:00}", this.ts.Minutes, this.ts.Seconds);
 		this.curDistance = OneTupGUI.Instance.scores;
 		// The ratio can go past 1 once the target is beaten.
 		this.progresBar.value = this.curDistance / this.NeedDistance;
-		// endRaund allows only one outcome. The time-out is checked first, so if both happen in
+		// endRound allows only one outcome. The time-out is checked first, so if both happen in
 		// the same frame the round is lost.
-		if (this.RaundTime <= 0f && !this.endRaund)
+		if (this.RoundTime <= 0f && !this.endRound)
 		{
-			this.endRaund = true;
+			this.endRound = true;
 			this.AdInterst.ShowBanner();
 			NGameMenu.Instance.OnLost();
 		}
-		if (this.curDistance >= this.NeedDistance && !this.endRaund)
+		if (this.curDistance >= this.NeedDistance && !this.endRound)
 		{
-			this.endRaund = true;
+			this.endRound = true;
 			this.labPlusM.text = string.Format("{0:N0}", this.winPrize);
 			OneTupGUI.Instance.PlusMoney(this.winPrize);
 			NGameMenu.Instance.OnWon();
