@@ -47,7 +47,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(true);
 				}
 			}
-			if (this.timer > 0.5 && this.timer < 1.0)
+			if (this.timer > 0.5f && this.timer < 1f)
 			{
 				if (this.migL)
 				{
@@ -58,7 +58,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(false);
 				}
 			}
-			if (this.timer > 1.0 && this.timer < 1.5)
+			if (this.timer > 1f && this.timer < 1.5f)
 			{
 				if (this.migL)
 				{
@@ -69,7 +69,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(true);
 				}
 			}
-			if (this.timer > 1.5 && this.timer < 2.0)
+			if (this.timer > 1.5f && this.timer < 2f)
 			{
 				if (this.migL)
 				{
@@ -80,7 +80,7 @@ public class PovorotControl : MonoBehaviour
 					this.migRight.SetActive(false);
 				}
 			}
-			if (this.timer > 2.0 && this.timer < 2.5)
+			if (this.timer > 2f && this.timer < 2.5f)
 			{
 				if (this.migL)
 				{
@@ -92,7 +92,7 @@ public class PovorotControl : MonoBehaviour
 				}
 			}
 			// Past 2.5 s the lamps are switched off on every frame.
-			if (this.timer > 2.5)
+			if (this.timer > 2.5f)
 			{
 				if (this.migL)
 				{
